@@ -1,0 +1,182 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Scores a finished level, stores the best score and stars for the current parking place, animates
+/// the results, then shows a full-screen ad.
+/// </summary>
+public class GameOver : MonoBehaviour
+{
+    #region PublicVariables 
+    public Text HighScore, YourScore;
+
+    public Canvas levelcompleted;
+    #endregion
+    #region privatevariables 
+    private int scoresecond;
+    #endregion
+    #region publicvariables 
+    public RawImage stars;
+    public Texture[] starsT;
+    public int starscore;
+    #endregion
+    #region privatevariables 
+    private int tTime;
+    private bool gme1, gme3, gme4;
+
+    private int scoreH, scoreL;
+    #endregion
+
+
+    #region publicFunctions 
+
+
+    public void StartM()
+    {
+
+        levelcompleted.enabled = false;
+        // Records the starting timer value; gameover subtracts the remaining time from it to get
+        // the seconds used.
+        scoreL = GetComponent<PlayArea>().TimeS;
+    }
+    void Update()
+    {
+        // Each flag is set by one results coroutine, so the ad opens only after stars and both
+        // score counters have finished, and only once.
+        if (gme1 && gme3 && gme4)
+        {
+            GameObject admo = GameObject.Find("Add");
+            GoogleMobileAdsDemoScript Script = admo.GetComponent<GoogleMobileAdsDemoScript>();
+            Script.showIV();
+            gme1 = false;
+            gme3 = false;
+            gme4 = false;
+
+        }
+
+    }
+    #endregion
+
+    #region gameover 
+    public void gameover()
+    {
+        GameObject mainCame = GameObject.Find("MainCamera");
+        PlayArea Script = mainCame.GetComponent<PlayArea>();
+        Script.StopCoroutine("GoTimer");
+
+        // Seconds taken, for example 120 at start and 80 left gives 40.
+        scoresecond = scoreL - Script.TimeS;
+
+        int ParkingPlace = PlayerPrefs.GetInt("ParkingPlace");
+        string MyCount = string.Empty + ParkingPlace;
+        if (Script.ScoreL > 2)
+        {
+            // With ScoreL 4 and 40 seconds this gives (int)(40 * 4 * 1.05) = 168.
+            scoreH = (int)(scoresecond * Script.ScoreL * 1.05f);
+            if (scoreH > PlayerPrefs.GetInt("HighScore" + MyCount))
+            {
+                PlayerPrefs.SetInt("HighScore" + MyCount, scoreH);
+            }
+
+
+        }
+        else
+        {
+            scoreH = (int)(scoresecond * 1 * 1.05f);
+
+            if (scoreH > PlayerPrefs.GetInt("HighScore" + MyCount))
+            {
+                PlayerPrefs.SetInt("HighScore" + MyCount, scoreH);
+            }
+
+        }
+        // With starscore 60: 30 seconds or less gives three stars, 31 to 45 two, above 45 one.
+        int half = (starscore) / 2;
+        int firstQuater = half / 2;
+        if (scoresecond <= half)
+        {
+            // The stored star count only rises; "Stars" holds this run's result for the animation.
+            if (PlayerPrefs.GetInt("StarScore" + MyCount) < 3)
+            {
+                PlayerPrefs.SetInt("StarScore" + MyCount, 3);
+            }
+            PlayerPrefs.SetInt("Stars", 3);
+        }
+        else if (scoresecond <= half + firstQuater)
+        {
+            if (PlayerPrefs.GetInt("StarScore" + MyCount) < 2)
+            {
+                PlayerPrefs.SetInt("StarScore" + MyCount, 2);
+            }
+            PlayerPrefs.SetInt("Stars", 2);
+        }
+        else
+        {
+            if (PlayerPrefs.GetInt("StarScore" + MyCount) < 1)
+            {
+                PlayerPrefs.SetInt("StarScore" + MyCount, 1);
+            }
+            PlayerPrefs.SetInt("Stars", 1);
+        }
+        StartCoroutine("StarImages");
+        StartCoroutine("HighscoreTimer");
+        StartCoroutine("YourscoreTimer");
+        levelcompleted.enabled = true;
+    }
+
+    IEnumerator StarImages()
+    {
+
+        int totalstar = PlayerPrefs.GetInt("Stars");
+        for (int i = 0; i < totalstar; i++)
+        {
+            // Assumes starsT holds at least three textures, one per star count.
+            stars.texture = starsT[i];
+            int soundautoSound = PlayerPrefs.GetInt("soundImage");
+            if (soundautoSound != 1)
+            {
+                GameObject foo = GameObject.Find("forSound");
+                BGSound sn = foo.GetComponent<BGSound>();
+                sn.StarSoundPlay();
+            }
+            yield return new WaitForSeconds(0.7f);
+        }
+
+        yield return new WaitForSeconds(2f);
+        gme1 = true;
+        StopCoroutine("StarImages");
+    }
+    IEnumerator HighscoreTimer()
+    {
+        int ParkingPlace = PlayerPrefs.GetInt("ParkingPlace");
+        string MyCount = string.Empty + ParkingPlace;
+        int maxcount = PlayerPrefs.GetInt("HighScore" + MyCount);
+
+        // The loop adds 112 per step, 111 here plus the increment below, so the displayed count
+        // climbs in uneven jumps; the final value is set after the loop.
+        for (int i = 0; i <= maxcount; i += 111)
+        {
+            yield return new WaitForSeconds(0.01f);
+            HighScore.text = i.ToString();
+            i++;
+        }
+        HighScore.text = maxcount.ToString();
+        gme3 = true;
+        StopCoroutine("HighscoreTimer");
+    }
+    IEnumerator YourscoreTimer()
+    {
+        int maxcount = scoreH;
+        for (int i = 0; i <= maxcount; i += 111)
+        {
+            yield return new WaitForSeconds(0.01f);
+            YourScore.text = i.ToString();
+            i++;
+        }
+        YourScore.text = maxcount.ToString();
+        gme4 = true;
+        StopCoroutine("YourscoreTimer");
+    }
+    #endregion
+}
