@@ -75,9 +75,11 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     public void showB()
     {
+        RequestBanner();
     }
     public void showBT()
     {
+        RequestBannertop();
     }
     /// <summary>
     /// Only valid after RequestBannertop has run; otherwise bannerViewTop is null.
