@@ -18,9 +18,9 @@ public class ScenesTests
     [Fact]
     public void LoadingBarFillsForTenSecondsBeforeTheSceneSwitches()
     {
-        player.Do("Next", "wait 5.02");
+        player.Do("Next", "wait 5.1");
         Assert.Equal(0.5f, Player.Get<Image>("LevelSCR").fillAmount, 2);
-        player.Do("wait 4.9");
+        player.Do("wait 4.8");
         Assert.Equal("Loading", Engine.scene);
         player.Do("wait 0.2");
         Assert.Equal("PlayArea", Engine.scene);

@@ -92,6 +92,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
+            time += Time.deltaTime;
             List<MonoBehaviour> scripts = Scripts();
             foreach (MonoBehaviour m in scripts)
                 if (!m.started && Live(m)) { m.started = true; Send(m, "Start"); }
@@ -101,7 +102,6 @@ namespace UnityEngine
                 foreach (GameObject go in objects.ToArray())
                     if (go.activeInHierarchy && go.GetComponent<Rigidbody>() is Rigidbody body) body.Step(FrameTime);
             }
-            time += Time.deltaTime;
             foreach (MonoBehaviour m in scripts) if (Live(m)) Send(m, "Update");
             foreach (Routine r in routines.ToArray())
                 if (!r.done && r.frame < frame && time >= r.until - 1e-6) Advance(r);
