@@ -136,6 +136,7 @@ public static class Scenes
             body.center = new Vector3(0, 0.25f, 0);
             body.size = new Vector3(1, 0.5f, 1);
             CarDriver driver = bus.AddComponent<CarDriver>();
+            // The inspector's brake torque: the wheels keep their motor torque while braking, so it must outweigh it.
             driver.decellarationSpeed = 3000;
             WheelCollider[] wheels = new WheelCollider[4];
             string[] names = { "FL", "FR", "RL", "RR" };
