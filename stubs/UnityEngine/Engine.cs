@@ -81,7 +81,7 @@ namespace UnityEngine
             return all;
         }
 
-        public static void Send(MonoBehaviour m, string message, params object[] args)
+        internal static void Send(MonoBehaviour m, string message, params object[] args)
         {
             MethodInfo method = m.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
                 null, args.Select(a => a.GetType()).ToArray(), null);
