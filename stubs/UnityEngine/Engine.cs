@@ -16,6 +16,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<Routine> routines = new List<Routine>();
+        static readonly Dictionary<(Type, string), MethodInfo> handlers = new Dictionary<(Type, string), MethodInfo>();
         static List<MonoBehaviour> toWake;
         static string pending;
         internal static AsyncOperation loading;
@@ -81,10 +82,13 @@ namespace UnityEngine
             return all;
         }
 
+        /// <summary>Calls the script's method of that name, if it has one; the look-up is kept per type, as every frame repeats it.</summary>
         internal static void Send(MonoBehaviour m, string message, params object[] args)
         {
-            MethodInfo method = m.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                null, args.Select(a => a.GetType()).ToArray(), null);
+            (Type, string) key = (m.GetType(), message);
+            if (!handlers.TryGetValue(key, out MethodInfo method))
+                handlers[key] = method = key.Item1.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                    null, args.Select(a => a.GetType()).ToArray(), null);
             if (method != null) method.Invoke(m, args);
         }
 
