@@ -18,21 +18,29 @@ public static class Program
         while (!Engine.quit && (line = Console.ReadLine()) != null) Run(line);
     }
 
-    /// <summary>One command: a button (a public method of a script in the open scene), key, touch, drag, tilt, wait or show.</summary>
+    /// <summary>One command: a button (a public method of a script in the open scene), key, touch, drag, tilt, wait or show; an error is printed.</summary>
     public static void Run(string line)
     {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
-        switch (w[0])
+        try
         {
-            case "key": Input.SetKey(w[1], w[2] == "down"); break;
-            case "touch": Pointer(w[1], w[2] == "down" ? EventTriggerType.PointerDown : EventTriggerType.PointerUp, 0); break;
-            case "drag": Pointer(w[1], EventTriggerType.Drag, Number(w[2])); break;
-            case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0, 0); break;
-            case "wait": Engine.Run(Number(w[1])); break;
-            case "show": Show(); break;
-            default: Press(w[0]); break;
+            switch (w[0])
+            {
+                case "key": Input.SetKey(w[1], w[2] == "down"); break;
+                case "touch": Pointer(w[1], w[2] == "down" ? EventTriggerType.PointerDown : EventTriggerType.PointerUp, 0); break;
+                case "drag": Pointer(w[1], EventTriggerType.Drag, Number(w[2])); break;
+                case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0, 0); break;
+                case "wait": Engine.Run(Number(w[1])); break;
+                case "show": Show(); break;
+                default: Press(w[0]); break;
+            }
         }
+        catch (Exception e)
+        {
+            Engine.Report(e);
+        }
+        Engine.SwitchScene();
     }
 
     static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }

@@ -103,14 +103,17 @@ public class MenuTests
         Canvas exit = Player.Get<Canvas>("Exit");
         player.Do("Exit_Click");
         Assert.True(exit.enabled);
-        player.Do("Exit_No");
-        Assert.False(exit.enabled);
-        player.Do("key escape down", "wait 0.02");
-        Assert.True(exit.enabled);
         Assert.Contains("Interstitial shown", player.Do("Exit_Yes", "wait 2.4"));
         Assert.False(Engine.quit);
         player.Do("wait 0.2");
         Assert.True(Engine.quit);
+
+        player.Restart();
+        exit = Player.Get<Canvas>("Exit");
+        player.Do("key escape down", "wait 0.02");
+        Assert.True(exit.enabled);
+        player.Do("Exit_No");
+        Assert.False(exit.enabled);
     }
 
     [Fact]

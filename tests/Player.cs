@@ -12,18 +12,26 @@ public class Player
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
         Scenes.Register();
-        Engine.Start("ChooseBus");
+        Started = Capture(() => Engine.Start("ChooseBus"));
     }
+
+    /// <summary>What the game printed as it started.</summary>
+    public string Started { get; }
 
     /// <summary>Runs the commands and returns what they printed.</summary>
     public string Do(params string[] commands)
+    {
+        return Capture(() => { foreach (string c in commands) Program.Run(c); });
+    }
+
+    static string Capture(Action run)
     {
         TextWriter before = Console.Out;
         StringWriter output = new StringWriter();
         Console.SetOut(output);
         try
         {
-            foreach (string c in commands) Program.Run(c);
+            run();
         }
         finally
         {

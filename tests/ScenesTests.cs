@@ -18,7 +18,7 @@ public class ScenesTests
     [Fact]
     public void LoadingBarFillsForTenSecondsBeforeTheSceneSwitches()
     {
-        player.Do("Next", "wait 5.1");
+        player.Do("Next", "wait 5.05");
         Assert.Equal(0.5f, Player.Get<Image>("LevelSCR").fillAmount, 2);
         player.Do("wait 4.8");
         Assert.Equal("Loading", Engine.scene);
@@ -41,8 +41,7 @@ public class ScenesTests
     [Fact]
     public void InterstitialsShowOnlyWhenLoadedAndBannersShowAndHide()
     {
-        string started = player.Do("wait 0.02");
-        Assert.Equal(2, started.Split('\n').Count(l => l == "HandleInterstitialLoaded event received."));
+        Assert.Equal(2, player.Started.Split('\n').Count(l => l.Trim() == "HandleInterstitialLoaded event received."));
         string shown = player.Do("showI");
         Assert.Contains("Interstitial shown", shown);
         Assert.Contains("HandleInterstitialClosed", shown);

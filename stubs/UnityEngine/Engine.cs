@@ -56,6 +56,7 @@ namespace UnityEngine
             List<MonoBehaviour> created = toWake;
             toWake = null;
             foreach (MonoBehaviour m in created) Wake(m);
+            foreach (MonoBehaviour m in created) StartScript(m);
         }
 
         internal static void Created(MonoBehaviour m)
@@ -69,6 +70,13 @@ namespace UnityEngine
             if (m.destroyed || m.awoken || !m.gameObject.activeInHierarchy) return;
             m.awoken = true;
             Send(m, "Awake");
+        }
+
+        static void StartScript(MonoBehaviour m)
+        {
+            if (m.started || !Live(m)) return;
+            m.started = true;
+            Send(m, "Start");
         }
 
         static bool Live(MonoBehaviour m) { return !m.destroyed && m.enabled && m.gameObject.activeInHierarchy; }
@@ -89,7 +97,22 @@ namespace UnityEngine
             if (!handlers.TryGetValue(key, out MethodInfo method))
                 handlers[key] = method = key.Item1.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
                     null, args.Select(a => a.GetType()).ToArray(), null);
-            if (method != null) method.Invoke(m, args);
+            try
+            {
+                if (method != null) method.Invoke(m, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                Report(e);
+            }
+        }
+
+        /// <summary>Prints a script's exception in one line, as Unity logs it, so that the game goes on.</summary>
+        public static void Report(Exception e)
+        {
+            if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+            MethodBase site = e.TargetSite;
+            Console.WriteLine(e.GetType().Name + ": " + e.Message + (site != null && site.DeclaringType.Assembly != typeof(object).Assembly ? " in " + site.DeclaringType.Name + "." + site.Name : ""));
         }
 
         /// <summary>One frame: Start for new scripts, fixed steps with physics, Update, coroutines, LateUpdate, then a scene switch.</summary>
@@ -98,8 +121,7 @@ namespace UnityEngine
             frame++;
             time += Time.deltaTime;
             List<MonoBehaviour> scripts = Scripts();
-            foreach (MonoBehaviour m in scripts)
-                if (!m.started && Live(m)) { m.started = true; Send(m, "Start"); }
+            foreach (MonoBehaviour m in scripts) StartScript(m);
             for (fixedTime += Time.deltaTime; fixedTime >= FrameTime - 1e-4f; fixedTime -= FrameTime)
             {
                 foreach (MonoBehaviour m in scripts) if (Live(m)) Send(m, "FixedUpdate");
@@ -112,6 +134,12 @@ namespace UnityEngine
             routines.RemoveAll(r => r.done);
             foreach (MonoBehaviour m in scripts) if (Live(m)) Send(m, "LateUpdate");
             Input.EndFrame();
+            SwitchScene();
+        }
+
+        /// <summary>The switch at the end of a frame, which the host also calls after a command, as the command is that frame's input.</summary>
+        public static void SwitchScene()
+        {
             if (pending != null) { string next = pending; pending = null; loading = null; Load(next); }
             else if (loading != null && loading.allowSceneActivation) { string next = loading.sceneName; loading = null; Load(next); }
         }
@@ -146,7 +174,16 @@ namespace UnityEngine
 
         static void Advance(Routine r)
         {
-            if (r.owner.destroyed || !r.steps.MoveNext()) { r.done = true; return; }
+            try
+            {
+                if (r.owner.destroyed || !r.steps.MoveNext()) { r.done = true; return; }
+            }
+            catch (Exception e)
+            {
+                Report(e);
+                r.done = true;
+                return;
+            }
             r.frame = frame;
             r.until = r.steps.Current is WaitForSeconds w ? time + w.seconds : time;
         }
