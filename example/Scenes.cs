@@ -136,7 +136,7 @@ public static class Scenes
             body.center = new Vector3(0, 0.25f, 0);
             body.size = new Vector3(1, 0.5f, 1);
             CarDriver driver = bus.AddComponent<CarDriver>();
-            // The inspector's brake torque: the wheels keep their motor torque while braking, so it must outweigh it.
+            // The inspector's brake torque: the script's default of 30 would hardly slow a bus of this mass.
             driver.decellarationSpeed = 3000;
             WheelCollider[] wheels = new WheelCollider[4];
             string[] names = { "FL", "FR", "RL", "RR" };
@@ -213,7 +213,7 @@ public static class Scenes
 
         play.LevelFailed = NewCanvas("LevelFailed");
         Add<Animation>("FailedAnimation", play.LevelFailed.transform);
-        Many<Button>(play.LevelFailed.transform, "RestartButton", "SelectLevelButton", "HomeButton");
+        Many<Button>(play.LevelFailed.transform, "RetryButton", "SelectLevelButton", "HomeButton");
         play.LevelCompleted = NewCanvas("LevelCompleted");
         over.levelcompleted = play.LevelCompleted;
         over.stars = Add<RawImage>("Stars", play.LevelCompleted.transform);

@@ -107,6 +107,10 @@ public class CarDriver : MonoBehaviour {
 					RearRightWheel.brakeTorque = decellarationSpeed;
 					FrontLeftWheel.brakeTorque = decellarationSpeed;
 					FrontRightWheel.brakeTorque = decellarationSpeed;
+					RearLeftWheel.motorTorque = 0;
+					RearRightWheel.motorTorque = 0;
+					FrontLeftWheel.motorTorque = 0;
+					FrontRightWheel.motorTorque = 0;
 				}else{
 
 
@@ -160,6 +164,10 @@ public class CarDriver : MonoBehaviour {
 					RearRightWheel.brakeTorque = decellarationSpeed;
 					FrontLeftWheel.brakeTorque = decellarationSpeed;
 					FrontRightWheel.brakeTorque = decellarationSpeed;
+					RearLeftWheel.motorTorque = 0;
+					RearRightWheel.motorTorque = 0;
+					FrontLeftWheel.motorTorque = 0;
+					FrontRightWheel.motorTorque = 0;
 				}else{
 					
 

@@ -72,8 +72,8 @@ public class GameOver : MonoBehaviour
         string MyCount = string.Empty + ParkingPlace;
         if (Script.ScoreL > 2)
         {
-            // With ScoreL 4 and 40 seconds this gives (int)(40 * 4 * 1.05) = 168.
-            scoreH = (int)(scoresecond * Script.ScoreL * 1.05f);
+            // With ScoreL 4 and 40 seconds left this gives (int)(40 * 4 * 1.05) = 168.
+            scoreH = (int)(Script.TimeS * Script.ScoreL * 1.05f);
             if (scoreH > PlayerPrefs.GetInt("HighScore" + MyCount))
             {
                 PlayerPrefs.SetInt("HighScore" + MyCount, scoreH);
@@ -83,7 +83,7 @@ public class GameOver : MonoBehaviour
         }
         else
         {
-            scoreH = (int)(scoresecond * 1 * 1.05f);
+            scoreH = (int)(Script.TimeS * 1 * 1.05f);
 
             if (scoreH > PlayerPrefs.GetInt("HighScore" + MyCount))
             {

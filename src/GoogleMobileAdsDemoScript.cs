@@ -82,18 +82,24 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         RequestBannertop();
     }
     /// <summary>
-    /// Only valid after RequestBannertop has run; otherwise bannerViewTop is null.
+    /// Does nothing before RequestBannertop has run, since bannerViewTop is null until then.
     /// </summary>
     public void HideBT()
     {
-        bannerViewTop.Hide();
+        if (bannerViewTop != null)
+        {
+            bannerViewTop.Hide();
+        }
     }
     /// <summary>
-    /// Only valid after RequestBanner has run; otherwise bannerView is null.
+    /// Does nothing before RequestBanner has run, since bannerView is null until then.
     /// </summary>
     public void HideBannerAds()
     {
-        bannerView.Hide();
+        if (bannerView != null)
+        {
+            bannerView.Hide();
+        }
     }
     public void showI()
     {

@@ -20,6 +20,8 @@ public class PlayArea : MonoBehaviour
 	public Transform[] LevelPark;
 	public List<Transform> LevelPP = new List<Transform>();
 	private int cc;
+	// The level that Levels last started, which RetryClick starts again.
+	private int currentLevel;
 	public Camera[] CameraFront;
 	public Camera[] CameraInGlass;
 
@@ -359,8 +361,8 @@ public class PlayArea : MonoBehaviour
 			else 
 			{ 
 				CameraInGlass [PlayerPrefs.GetInt ("MyBus")].enabled = true; 
+				cc = 4; 
 			} 
-			cc = 4; 
 			GetComponent<Camera>().enabled = false; 
 		} 
 		else if (cc == 4) 
@@ -473,8 +475,7 @@ public class PlayArea : MonoBehaviour
 		PlayAreaMenu.enabled = true;
 		Pause.enabled = false;
 		SelectLevel.enabled = false;
-		int j = PlayerPrefs.GetInt ("ParkingPlace");
-		PlayerPrefs.SetInt ("ParkingPlace", j - 1);
+		PlayerPrefs.SetInt ("ParkingPlace", currentLevel);
 		Levels ();
 	}
 	//Restart the game from Pause menu only
@@ -545,6 +546,7 @@ public class PlayArea : MonoBehaviour
 	public void Levels()
 	{
 		TimesUp.enabled = false;
+		currentLevel = PlayerPrefs.GetInt ("ParkingPlace");
 		// GoTimer is started by name, which is what lets StopCoroutine("GoTimer") stop it
 		// elsewhere.
 		StartCoroutine ("GoTimer");

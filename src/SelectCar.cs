@@ -75,10 +75,12 @@ public class SelectCar : MonoBehaviour {
 		if(Input.GetKeyDown (KeyCode.RightArrow))
 		{
             ShowNext ();
+			PlayerPrefs.SetInt("MyBus",_currentID);
 		}
 		if(Input.GetKeyDown (KeyCode.LeftArrow))
 		{
             ShowPrevious();
+			PlayerPrefs.SetInt("MyBus",_currentID);
 		}
         // The Android back key opens the quit dialog.
         if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))

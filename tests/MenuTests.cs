@@ -50,7 +50,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void ChooserButtonsWrapAndSaveTheBusWhileArrowKeysOnlyShowIt()
+    public void ChooserButtonsAndArrowKeysWrapAndSaveTheBus()
     {
         player.Do("Play", "getRightHit", "getRightHit");
         Assert.Contains("shown: Bus_3\n", player.Do("show"));
@@ -62,7 +62,7 @@ public class MenuTests
         Assert.Equal(2, Player.Pref("MyBus"));
         player.Do("key right down", "wait 0.02", "key right up");
         Assert.Contains("shown: Bus_1\n", player.Do("show"));
-        Assert.Equal(2, Player.Pref("MyBus"));
+        Assert.Equal(0, Player.Pref("MyBus"));
         player.Do("key left down", "wait 0.1");
         Assert.Contains("shown: Bus_3\n", player.Do("show"));
     }

@@ -76,12 +76,12 @@ public class PlayAreaTests
         player.Do("key left up", "key right down", "wait 0.02");
         Assert.True(Bus.FrontRightWheel.steerAngle > 20);
         player.Do("key right up", "key up up", "key down down", "wait 0.02");
-        Assert.Equal(3000, Bus.RearLeftWheel.brakeTorque);
+        Assert.Equal(new[] { 3000f, 0 }, new[] { Bus.RearLeftWheel.brakeTorque, Bus.RearLeftWheel.motorTorque });
         player.Do("wait 1");
         Assert.True(Along(Bus) < 0);
         Assert.Equal(-150, Bus.RearLeftWheel.motorTorque);
         player.Do("key down up", "key up down", "wait 0.02");
-        Assert.Equal(3000, Bus.RearLeftWheel.brakeTorque);
+        Assert.Equal(new[] { 3000f, 0 }, new[] { Bus.RearLeftWheel.brakeTorque, Bus.RearLeftWheel.motorTorque });
         player.Do("wait 0.5");
         Assert.True(Along(Bus) > 0);
     }
@@ -161,7 +161,7 @@ public class PlayAreaTests
         Assert.False(Shown("LevelCompleted"));
         player.Do("wait 0.3");
         Assert.True(Shown("LevelCompleted"));
-        int score = (int)((40 - Play.TimeS) * Play.ScoreL * 1.05f);
+        int score = (int)(Play.TimeS * Play.ScoreL * 1.05f);
         Assert.Equal(new[] { score, 3, 2, 2 }, new[] { Player.Pref("HighScore1"), Player.Pref("StarScore1"), Player.Pref("unlockLevel"), Player.Pref("ParkingPlace") });
         Assert.True(Player.Get<AudioSource>("StarSound").isPlaying);
         Assert.Contains("Interstitial shown", player.Do("wait 5"));
@@ -231,7 +231,7 @@ public class PlayAreaTests
         Open("level1", "getLeftHit");
         CarCamera follow = Player.Get<CarCamera>("MainCamera");
         Assert.Contains("cameras: Bus_3/CameraFront\n", player.Do("CamClick", "show"));
-        player.Do("level1", "CamClick");
+        player.Do("level1");
         Assert.Contains("cameras: Bus_3/CameraFront\n", player.Do("CamClick", "show"));
         Assert.Contains("cameras: MainCamera\n", player.Do("CamClick", "show"));
         Assert.Equal(new[] { 0.8f, 2f }, new[] { follow.height, follow.distance });
@@ -260,8 +260,12 @@ public class PlayAreaTests
         Open("level1");
         player.Do("wait 3", "RestartClick");
         Assert.Equal(40, Play.TimeS);
+        player.Do("wait 3", "RetryClick");
+        Assert.Equal(new[] { 1, 40 }, new[] { Player.Pref("ParkingPlace"), Play.TimeS });
         PlayerPrefs.SetInt("unlockLevel", 3);
-        player.Do("level3", "RetryClick");
+        player.Do("level2");
+        Play.levelUpValueSet();
+        player.Do("RetryClick");
         Assert.Equal(2, Player.Pref("ParkingPlace"));
         Assert.Equal(50, Play.TimeS);
         player.Do("NextLevelClick");
@@ -282,18 +286,22 @@ public class PlayAreaTests
     {
         Open("level1");
         GameOver over = Player.Get<GameOver>("MainCamera");
+        Play.TimeS = 30;
+        Play.ScoreL = 70;
+        over.gameover();
+        Assert.Equal(new[] { 2205, 3, 3 }, new[] { Player.Pref("HighScore1"), Player.Pref("StarScore1"), Player.Pref("Stars") });
         Play.TimeS = 20;
         Play.ScoreL = 60;
         over.gameover();
-        Assert.Equal(new[] { 1260, 3, 3 }, new[] { Player.Pref("HighScore1"), Player.Pref("StarScore1"), Player.Pref("Stars") });
+        Assert.Equal(2205, Player.Pref("HighScore1"));
         Play.TimeS = 10;
         Play.ScoreL = 2;
         over.gameover();
-        Assert.Equal(new[] { 1260, 3, 2 }, new[] { Player.Pref("HighScore1"), Player.Pref("StarScore1"), Player.Pref("Stars") });
+        Assert.Equal(new[] { 2205, 3, 2 }, new[] { Player.Pref("HighScore1"), Player.Pref("StarScore1"), Player.Pref("Stars") });
         PlayerPrefs.SetInt("ParkingPlace", 2);
         Play.TimeS = 9;
         over.gameover();
-        Assert.Equal(new[] { 32, 1, 1 }, new[] { Player.Pref("HighScore2"), Player.Pref("StarScore2"), Player.Pref("Stars") });
+        Assert.Equal(new[] { 9, 1, 1 }, new[] { Player.Pref("HighScore2"), Player.Pref("StarScore2"), Player.Pref("Stars") });
     }
 
     [Fact]

@@ -46,6 +46,7 @@ public class ScenesTests
         Assert.Contains("Interstitial shown", shown);
         Assert.Contains("HandleInterstitialClosed", shown);
         Assert.Contains("Interstitial shown", player.Do("showIV"));
+        Assert.DoesNotContain("Exception", player.Do("HideBannerAds", "HideBT"));
         Assert.Contains("Banner shown at Bottom", player.Do("showB"));
         Assert.Contains("Banner hidden at Bottom", player.Do("HideBannerAds"));
         Assert.Contains("Banner shown at Top", player.Do("showBT"));
