@@ -13,19 +13,19 @@ public class Header : MonoBehaviour
     {
         // Scales against a 1032 by 600 reference and takes the smaller factor, so the header
         // height follows whichever side shrank more.
-        float yy = parentsize.rect.width / 1032f;
-        float pp = parentsize.rect.height / 600f;
-        float final = 0f;
-        if (yy < pp)
+        float scaleX = parentsize.rect.width / 1032f;
+        float scaleY = parentsize.rect.height / 600f;
+        float smaller = 0f;
+        if (scaleX < scaleY)
         {
-            final = yy;
+            smaller = scaleX;
         }
         else
         {
-            final = pp;
+            smaller = scaleY;
         }
         this.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(
-            parentsize.rect.width, realheight * final);
+            parentsize.rect.width, realheight * smaller);
     }
 
 }
