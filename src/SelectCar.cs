@@ -68,7 +68,7 @@ public class SelectCar : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.1f);
 		GameObject go1 = GameObject.Find("Add");
-		GoogleMobileAdsDemoScript add = (GoogleMobileAdsDemoScript)go1.GetComponent<GoogleMobileAdsDemoScript>();
+		GoogleMobileAdsDemoScript add = go1.GetComponent<GoogleMobileAdsDemoScript>();
 	}
 	void Update()
 	{
@@ -96,8 +96,8 @@ public class SelectCar : MonoBehaviour {
 		if(check != 1)
 		{
 			GameObject sound = GameObject.Find("forSound");
-			BGSound temp = (BGSound)sound.GetComponent<BGSound>();
-			temp.BTEffect();
+			BGSound bgSound = sound.GetComponent<BGSound>();
+			bgSound.BTEffect();
 		}
 	}
 	
@@ -167,7 +167,7 @@ public class SelectCar : MonoBehaviour {
 	{
 		ClickSound();
 		GameObject go = GameObject.Find("Add");
-		GoogleMobileAdsDemoScript ad = (GoogleMobileAdsDemoScript)go.GetComponent<GoogleMobileAdsDemoScript>();
+		GoogleMobileAdsDemoScript ad = go.GetComponent<GoogleMobileAdsDemoScript>();
 		ad.MoreGamesLink();
 	}
 	
@@ -233,7 +233,7 @@ public class SelectCar : MonoBehaviour {
 	{
 		ClickSound();
 		GameObject go = GameObject.Find("Add");
-		GoogleMobileAdsDemoScript add = (GoogleMobileAdsDemoScript)go.GetComponent<GoogleMobileAdsDemoScript>();
+		GoogleMobileAdsDemoScript add = go.GetComponent<GoogleMobileAdsDemoScript>();
 		add.showI();
 		// Gives the interstitial 2.5 s to show before quitting.
 		Invoke("Quit_Click",2.5f);
@@ -261,7 +261,7 @@ public class SelectCar : MonoBehaviour {
 	{
 		ClickSound();
 		GameObject go = GameObject.Find("Add");
-		GoogleMobileAdsDemoScript ad = (GoogleMobileAdsDemoScript)go.GetComponent<GoogleMobileAdsDemoScript>();
+		GoogleMobileAdsDemoScript ad = go.GetComponent<GoogleMobileAdsDemoScript>();
 		ad.RateUsLink();
 	}
 	
@@ -275,9 +275,9 @@ public class SelectCar : MonoBehaviour {
 		if(check == 0)
 		{
 			GameObject sound = GameObject.Find("forSound");
-			BGSound temp = (BGSound)sound.GetComponent<BGSound>();
-			temp.bgStop();
-			temp.playAreaStop();
+			BGSound bgSound = sound.GetComponent<BGSound>();
+			bgSound.bgStop();
+			bgSound.playAreaStop();
 			MusicOnOff[0].enabled = false;
 			MusicOnOff[1].enabled = true;
 			PlayerPrefs.SetInt("sound1",1);
@@ -287,9 +287,9 @@ public class SelectCar : MonoBehaviour {
 		}
 		else{
 			GameObject sound = GameObject.Find("forSound");
-			BGSound temp = (BGSound)sound.GetComponent<BGSound>();
-			temp.bgPlay();
-			temp.playAreaStop();
+			BGSound bgSound = sound.GetComponent<BGSound>();
+			bgSound.bgPlay();
+			bgSound.playAreaStop();
 			MusicOnOff[0].enabled = true;
 			MusicOnOff[1].enabled = false;
 			
@@ -310,17 +310,17 @@ public class SelectCar : MonoBehaviour {
 		if(soundImage != 1)
 		{
 			GameObject sound = GameObject.Find("forSound");
-			BGSound temp = (BGSound)sound.GetComponent<BGSound>();
-			temp.bgPlay();
-			temp.playAreaStop();
+			BGSound bgSound = sound.GetComponent<BGSound>();
+			bgSound.bgPlay();
+			bgSound.playAreaStop();
 			MusicOnOff[0].enabled = true;
 			MusicOnOff[1].enabled = false;
 		}
 		else{
 			GameObject sound = GameObject.Find("forSound");
-			BGSound temp = (BGSound)sound.GetComponent<BGSound>();
-			temp.bgStop();
-			temp.playAreaStop();
+			BGSound bgSound = sound.GetComponent<BGSound>();
+			bgSound.bgStop();
+			bgSound.playAreaStop();
 			MusicOnOff[0].enabled = false;
 			MusicOnOff[1].enabled = true;
 		}
