@@ -23,7 +23,7 @@ public class GameOver : MonoBehaviour
     #endregion
     #region privatevariables 
     private int tTime;
-    private bool gme1, gme3, gme4;
+    private bool starsShown, highScoreShown, yourScoreShown;
 
     private int scoreH, scoreL;
     #endregion
@@ -44,14 +44,14 @@ public class GameOver : MonoBehaviour
     {
         // Each flag is set by one results coroutine, so the ad opens only after stars and both
         // score counters have finished, and only once.
-        if (gme1 && gme3 && gme4)
+        if (starsShown && highScoreShown && yourScoreShown)
         {
             GameObject admo = GameObject.Find("Add");
             GoogleMobileAdsDemoScript Script = admo.GetComponent<GoogleMobileAdsDemoScript>();
             Script.showIV();
-            gme1 = false;
-            gme3 = false;
-            gme4 = false;
+            starsShown = false;
+            highScoreShown = false;
+            yourScoreShown = false;
 
         }
 
@@ -144,7 +144,7 @@ public class GameOver : MonoBehaviour
         }
 
         yield return new WaitForSeconds(2f);
-        gme1 = true;
+        starsShown = true;
         StopCoroutine("StarImages");
     }
     IEnumerator HighscoreTimer()
@@ -162,7 +162,7 @@ public class GameOver : MonoBehaviour
             i++;
         }
         HighScore.text = maxcount.ToString();
-        gme3 = true;
+        highScoreShown = true;
         StopCoroutine("HighscoreTimer");
     }
     IEnumerator YourscoreTimer()
@@ -175,7 +175,7 @@ public class GameOver : MonoBehaviour
             i++;
         }
         YourScore.text = maxcount.ToString();
-        gme4 = true;
+        yourScoreShown = true;
         StopCoroutine("YourscoreTimer");
     }
     #endregion
