@@ -14,7 +14,7 @@ public class GameOver : MonoBehaviour
     public Canvas levelcompleted;
     #endregion
     #region privatevariables 
-    private int scoresecond;
+    private int secondsUsed;
     #endregion
     #region publicvariables 
     public RawImage stars;
@@ -25,7 +25,7 @@ public class GameOver : MonoBehaviour
     private int tTime;
     private bool starsShown, highScoreShown, yourScoreShown;
 
-    private int scoreH, scoreL;
+    private int score, startTime;
     #endregion
 
 
@@ -38,7 +38,7 @@ public class GameOver : MonoBehaviour
         levelcompleted.enabled = false;
         // Records the starting timer value; gameover subtracts the remaining time from it to get
         // the seconds used.
-        scoreL = GetComponent<PlayArea>().TimeS;
+        startTime = GetComponent<PlayArea>().TimeS;
     }
     void Update()
     {
@@ -66,35 +66,35 @@ public class GameOver : MonoBehaviour
         Script.StopCoroutine("GoTimer");
 
         // Seconds taken, for example 120 at start and 80 left gives 40.
-        scoresecond = scoreL - Script.TimeS;
+        secondsUsed = startTime - Script.TimeS;
 
         int ParkingPlace = PlayerPrefs.GetInt("ParkingPlace");
         string MyCount = string.Empty + ParkingPlace;
         if (Script.ScoreL > 2)
         {
             // With ScoreL 4 and 40 seconds left this gives (int)(40 * 4 * 1.05) = 168.
-            scoreH = (int)(Script.TimeS * Script.ScoreL * 1.05f);
-            if (scoreH > PlayerPrefs.GetInt("HighScore" + MyCount))
+            score = (int)(Script.TimeS * Script.ScoreL * 1.05f);
+            if (score > PlayerPrefs.GetInt("HighScore" + MyCount))
             {
-                PlayerPrefs.SetInt("HighScore" + MyCount, scoreH);
+                PlayerPrefs.SetInt("HighScore" + MyCount, score);
             }
 
 
         }
         else
         {
-            scoreH = (int)(Script.TimeS * 1 * 1.05f);
+            score = (int)(Script.TimeS * 1.05f);
 
-            if (scoreH > PlayerPrefs.GetInt("HighScore" + MyCount))
+            if (score > PlayerPrefs.GetInt("HighScore" + MyCount))
             {
-                PlayerPrefs.SetInt("HighScore" + MyCount, scoreH);
+                PlayerPrefs.SetInt("HighScore" + MyCount, score);
             }
 
         }
         // With starscore 60: 30 seconds or less gives three stars, 31 to 45 two, above 45 one.
-        int half = (starscore) / 2;
-        int firstQuater = half / 2;
-        if (scoresecond <= half)
+        int half = starscore / 2;
+        int quarter = half / 2;
+        if (secondsUsed <= half)
         {
             // The stored star count only rises; "Stars" holds this run's result for the animation.
             if (PlayerPrefs.GetInt("StarScore" + MyCount) < 3)
@@ -103,7 +103,7 @@ public class GameOver : MonoBehaviour
             }
             PlayerPrefs.SetInt("Stars", 3);
         }
-        else if (scoresecond <= half + firstQuater)
+        else if (secondsUsed <= half + quarter)
         {
             if (PlayerPrefs.GetInt("StarScore" + MyCount) < 2)
             {
@@ -133,12 +133,12 @@ public class GameOver : MonoBehaviour
         {
             // Assumes starsT holds at least three textures, one per star count.
             stars.texture = starsT[i];
-            int soundautoSound = PlayerPrefs.GetInt("soundImage");
-            if (soundautoSound != 1)
+            int soundImage = PlayerPrefs.GetInt("soundImage");
+            if (soundImage != 1)
             {
-                GameObject foo = GameObject.Find("forSound");
-                BGSound sn = foo.GetComponent<BGSound>();
-                sn.StarSoundPlay();
+                GameObject fs = GameObject.Find("forSound");
+                BGSound sound = fs.GetComponent<BGSound>();
+                sound.StarSoundPlay();
             }
             yield return new WaitForSeconds(0.7f);
         }
@@ -167,7 +167,7 @@ public class GameOver : MonoBehaviour
     }
     IEnumerator YourscoreTimer()
     {
-        int maxcount = scoreH;
+        int maxcount = score;
         for (int i = 0; i <= maxcount; i += 111)
         {
             yield return new WaitForSeconds(0.01f);
