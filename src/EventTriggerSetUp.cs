@@ -187,49 +187,49 @@ public class EventTriggerSetUp : MonoBehaviour
     /// </summary>
     public void pointerClickBrack(BaseEventData eventData)
     {
-        CarDriver yu = go.GetComponent<CarDriver>();
-        yu.touchDownBack();
+        CarDriver driver = go.GetComponent<CarDriver>();
+        driver.touchDownBack();
     }
 
     public void pointerClickOffBrack(BaseEventData eventData)
     {
-        CarDriver yu = go.GetComponent<CarDriver>();
-        yu.touchUpBack();
+        CarDriver driver = go.GetComponent<CarDriver>();
+        driver.touchUpBack();
     }
 
     public void pointerClickAcc(BaseEventData eventData)
     {
-        CarDriver yu = go.GetComponent<CarDriver>();
-        yu.touchDownForword();
+        CarDriver driver = go.GetComponent<CarDriver>();
+        driver.touchDownForword();
     }
 
     public void pointerClickOffAcc(BaseEventData eventData)
     {
-        CarDriver yu = go.GetComponent<CarDriver>();
-        yu.touchUpForword();
+        CarDriver driver = go.GetComponent<CarDriver>();
+        driver.touchUpForword();
     }
 
     public void pointerClickLeft(BaseEventData eventData)
     {
-        CarDriver yu = go.GetComponent<CarDriver>();
-        yu.touchDownLeft();
+        CarDriver driver = go.GetComponent<CarDriver>();
+        driver.touchDownLeft();
     }
 
     public void pointerClickOffLeft(BaseEventData eventData)
     {
-        CarDriver yu = go.GetComponent<CarDriver>();
-        yu.touchUpLeft();
+        CarDriver driver = go.GetComponent<CarDriver>();
+        driver.touchUpLeft();
     }
 
     public void pointerClickRight(BaseEventData eventData)
     {
-        CarDriver yu = go.GetComponent<CarDriver>();
-        yu.touchDownRight();
+        CarDriver driver = go.GetComponent<CarDriver>();
+        driver.touchDownRight();
     }
 
     public void pointerClickOffRight(BaseEventData eventData)
     {
-        CarDriver yu = go.GetComponent<CarDriver>();
-        yu.touchUpRight();
+        CarDriver driver = go.GetComponent<CarDriver>();
+        driver.touchUpRight();
     }
 }
