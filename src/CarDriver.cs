@@ -74,12 +74,12 @@ public class CarDriver : MonoBehaviour {
 		// This lookup runs every frame. Without an object named forSound that has a BGSound, it
 		// throws.
 		GameObject soundObj = GameObject.Find("forSound");
-		BGSound soundBar = soundObj.GetComponent<BGSound>();
+		BGSound sound = soundObj.GetComponent<BGSound>();
 
 
 		// This is the previous frame's speed, since speed is recomputed below. The cast truncates
 		// it.
-		soundBar.CurentSpeed = (int)speed;
+		sound.CurentSpeed = (int)speed;
 
 
 
@@ -224,12 +224,12 @@ public class CarDriver : MonoBehaviour {
 
 		// Controller pref: 2 is buttons or arrow keys, 1 is tilt, and 0 uses currentsteer as set
 		// from outside. Any other value leaves the steer angles unchanged.
-		int stMech = PlayerPrefs.GetInt("Controller");
+		int controller = PlayerPrefs.GetInt("Controller");
 
 
 
 		// Left,Right (Buttons)
-		if (stMech == 2) {
+		if (controller == 2) {
 
 
 			if (leftCheckB || Input.GetKey("left")) {
@@ -255,8 +255,8 @@ public class CarDriver : MonoBehaviour {
 				speedFactor *= 2.8f;
 				currentsteer = Mathf.Lerp (lowspeedSteer, highspeedsteer, speedFactor);
 				
-				FrontLeftWheel.steerAngle = currentsteer * 1;
-				FrontRightWheel.steerAngle = currentsteer * 1;
+				FrontLeftWheel.steerAngle = currentsteer;
+				FrontRightWheel.steerAngle = currentsteer;
 			
 
 			}else{
@@ -268,7 +268,7 @@ public class CarDriver : MonoBehaviour {
 
 			}
 
-		}else if(stMech == 1){
+		}else if(controller == 1){
 			float horizontal = Input.acceleration.x;
 
 
@@ -288,7 +288,7 @@ public class CarDriver : MonoBehaviour {
 
 
 
-		}else if(stMech == 0){
+		}else if(controller == 0){
 			if (leftCheck) {
 				speedFactor = rb.velocity.magnitude / topSpeed;
 				currentsteer1 = currentsteer;
@@ -408,19 +408,19 @@ public class CarDriver : MonoBehaviour {
 			if (RearLeftWheel.GetGroundHit (out WheelHitRL) && RearRightWheel.GetGroundHit (out WheelHitRR)
 				&& FrontLeftWheel.GetGroundHit (out WheelHitFL) && FrontRightWheel.GetGroundHit (out WheelHitFR) && WheelHitFL.collider.gameObject.tag  == "ParkPlace" && WheelHitFR.collider.gameObject.tag  == "ParkPlace"  && WheelHitRL.collider.gameObject.tag  == "ParkPlace" && WheelHitRR.collider.gameObject.tag == "ParkPlace" && hited == true) {
 				GameObject gameObj = GameObject.Find ("MainCamera");
-				PlayArea gameObjScrpit = gameObj.GetComponent<PlayArea> ();
-				gameObjScrpit.StartCoroutine ("Park");
+				PlayArea playArea = gameObj.GetComponent<PlayArea> ();
+				playArea.StartCoroutine ("Park");
 				hited = false;
 					
 			}
 		} else {
 			// Any motion cancels parking, resets the bar and health, and rearms hited.
 			GameObject gameObj = GameObject.Find ("MainCamera");
-			PlayArea gameObjScrpit = gameObj.GetComponent<PlayArea> ();
-			gameObjScrpit.StopCoroutine ("Park");
-			gameObjScrpit.parkingbarshow.SetActive (false);
-			gameObjScrpit.parkingbar.size = 0;
-			gameObjScrpit.health = 0;
+			PlayArea playArea = gameObj.GetComponent<PlayArea> ();
+			playArea.StopCoroutine ("Park");
+			playArea.parkingbarshow.SetActive (false);
+			playArea.parkingbar.size = 0;
+			playArea.health = 0;
 			hited = true;
 		}
 	}
@@ -432,13 +432,13 @@ public class CarDriver : MonoBehaviour {
 		// A building hit only sets il. Water disables the menu and starts Crashed.
 		if(other.gameObject.tag  == "Building"){
 		GameObject gameObj = GameObject.Find ("MainCamera");
-		PlayArea gameObjScrpit = gameObj.GetComponent<PlayArea> ();
-		gameObjScrpit.il = true;	
+		PlayArea playArea = gameObj.GetComponent<PlayArea> ();
+		playArea.il = true;	
 		}else if (other.gameObject.tag  == "Water") {
 			GameObject gameObj = GameObject.Find ("MainCamera");
-			PlayArea gameObjScrpit = gameObj.GetComponent<PlayArea> ();
-			gameObjScrpit.PlayAreaMenu.enabled = false;
-			gameObjScrpit.StartCoroutine ("Crashed");
+			PlayArea playArea = gameObj.GetComponent<PlayArea> ();
+			playArea.PlayAreaMenu.enabled = false;
+			playArea.StartCoroutine ("Crashed");
 		}
 		}
 
