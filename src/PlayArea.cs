@@ -342,18 +342,18 @@ public class PlayArea : MonoBehaviour
 		// entry for every bus index.
 		if (cc == 0) 
 		{ 
-			foreach (Camera script in CameraFront) 
+			foreach (Camera cam in CameraFront) 
 			{ 
-				script.enabled = false; 
+				cam.enabled = false; 
 			} 
-			foreach (Camera script in CameraInGlass) 
+			foreach (Camera cam in CameraInGlass) 
 			{ 
-				script.enabled = false; 
+				cam.enabled = false; 
 			} 
 			if (PlayerPrefs.GetInt ("MyBus") == 2) 
 			{ 
-				foreach (Camera script in CameraFront) { script.enabled = false; } 
-				foreach (Camera script in CameraInGlass) { script.enabled = false; } 
+				foreach (Camera cam in CameraFront) { cam.enabled = false; } 
+				foreach (Camera cam in CameraInGlass) { cam.enabled = false; } 
 				CameraFront [PlayerPrefs.GetInt ("MyBus")].enabled = true; 
 				cc = 3; 
 				GetComponent<Camera>().enabled = false; 
@@ -367,16 +367,16 @@ public class PlayArea : MonoBehaviour
 		} 
 		else if (cc == 4) 
 		{ 
-			foreach (Camera script in CameraFront) { script.enabled = false; } 
-			foreach (Camera script in CameraInGlass) { script.enabled = false; } 
+			foreach (Camera cam in CameraFront) { cam.enabled = false; } 
+			foreach (Camera cam in CameraInGlass) { cam.enabled = false; } 
 			CameraFront [PlayerPrefs.GetInt ("MyBus")].enabled = true; 
 			cc = 3; 
 			GetComponent<Camera>().enabled = false; 
 		} 
 		else if (cc == 1) 
 		{ 
-			foreach (Camera script in CameraFront) { script.enabled = false; } 
-			foreach (Camera script in CameraInGlass) { script.enabled = false; } 
+			foreach (Camera cam in CameraFront) { cam.enabled = false; } 
+			foreach (Camera cam in CameraInGlass) { cam.enabled = false; } 
 			Jscript.height = 0.4f; 
 			Jscript.distance = 1f; 
 			cc = 0; 
@@ -384,8 +384,8 @@ public class PlayArea : MonoBehaviour
 		} 
 		else if (cc == 3) 
 		{ 
-			foreach (Camera script in CameraFront) { script.enabled = false; } 
-			foreach (Camera script in CameraInGlass) { script.enabled = false; } 
+			foreach (Camera cam in CameraFront) { cam.enabled = false; } 
+			foreach (Camera cam in CameraInGlass) { cam.enabled = false; } 
 			Jscript.height = 0.8f; 
 			Jscript.distance = 2f; 
 			cc = 1; 
@@ -556,11 +556,11 @@ public class PlayArea : MonoBehaviour
 		Jscript.height = 0.4f;
 		Jscript.distance = 1f;
 		cc = 0;
-		foreach (Camera script in CameraFront) {
-			script.enabled = false;
+		foreach (Camera cam in CameraFront) {
+			cam.enabled = false;
 		}
-		foreach (Camera script in CameraInGlass) {
-			script.enabled = false;
+		foreach (Camera cam in CameraInGlass) {
+			cam.enabled = false;
 		}
 
 		// Re-enables every road block from earlier loads before FindRoadBlocks hides all but the
