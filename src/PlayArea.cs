@@ -11,7 +11,7 @@ using System.Collections.Generic;
 public class PlayArea : MonoBehaviour 
 {
    
-	private CarCamera Jscript;
+	private CarCamera carCamera;
 	public GameObject[] UserCar;
 	public Transform LevelBlocks;
 	public Transform[] LevelRoadBlocks;
@@ -19,7 +19,7 @@ public class PlayArea : MonoBehaviour
 	public Transform LevelParkingPlace;
 	public Transform[] LevelPark;
 	public List<Transform> LevelPP = new List<Transform>();
-	private int cc;
+	private int cameraView;
 	// The level that Levels last started, which RetryClick starts again.
 	private int currentLevel;
 	public Camera[] CameraFront;
@@ -42,7 +42,7 @@ public class PlayArea : MonoBehaviour
 	public Animation Panel2;
 	public Button Left;
 	public Button Right;
-	private int PLR;
+	private int panelPage;
 	public Text timer;
 	private int seconds;
 	private int minutes;
@@ -53,7 +53,7 @@ public class PlayArea : MonoBehaviour
 	public RawImage SteeringB;
 	public Scrollbar life;
 	public bool il;
-	private int aLife;
+	private int hits;
 	bool wait = true;
 	public Canvas TimesUp;
 
@@ -67,13 +67,13 @@ public class PlayArea : MonoBehaviour
 			PlayerPrefs.SetInt("unlockLevel",1);
 			PlayerPrefs.SetInt ("123456", 100);
 		}
-		PLR = 0;
+		panelPage = 0;
 		PlayAreaMenu.enabled = false;
 		SelectLevel.enabled = true;
 		LevelFailed.enabled = false;
 		LevelCompleted.enabled = false;
 		Pause.enabled = false;
-		Jscript = GetComponent<CarCamera> ();
+		carCamera = GetComponent<CarCamera> ();
 		for (int i = 0; i < CameraFront.Length; i++) 
 		{
 			CameraFront [i].enabled = false;
@@ -182,16 +182,16 @@ public class PlayArea : MonoBehaviour
 			// wait blocks further hits for 2 seconds (see Waitfor2), so one long collision costs
 			// only one life.
 			if (wait == true) {
-				// Five hits of 0.2 take the bar from 1 to 0. That matches the aLife == 5 check
+				// Five hits of 0.2 take the bar from 1 to 0. That matches the hits == 5 check
 				// below.
 				life.size = life.size - 0.2f;
-				aLife += 1; 
+				hits += 1; 
 				StartCoroutine ("Waitfor2");
 				wait = false;
 			}
 			// On the fifth hit the counter is reset and all coroutines are stopped, including the
 			// timer, so the timer cannot also fail the level.
-			if (aLife == 5) {
+			if (hits == 5) {
 				LevelFailed.enabled = true;
 				LevelFailed.GetComponentInChildren<Animation> ().Play ("FAILED");
 
@@ -205,7 +205,7 @@ public class PlayArea : MonoBehaviour
 				script1.showIV();
 				
 				
-				aLife = 0;
+				hits = 0;
 				StopCoroutine ("GoTimer");
 				StopAllCoroutines ();
 			}
@@ -340,7 +340,7 @@ public class PlayArea : MonoBehaviour
 		ClickSound ();
 		// The bus cameras are indexed by "MyBus", so CameraFront and CameraInGlass must have an
 		// entry for every bus index.
-		if (cc == 0) 
+		if (cameraView == 0) 
 		{ 
 			foreach (Camera cam in CameraFront) 
 			{ 
@@ -355,40 +355,40 @@ public class PlayArea : MonoBehaviour
 				foreach (Camera cam in CameraFront) { cam.enabled = false; } 
 				foreach (Camera cam in CameraInGlass) { cam.enabled = false; } 
 				CameraFront [PlayerPrefs.GetInt ("MyBus")].enabled = true; 
-				cc = 3; 
+				cameraView = 3; 
 				GetComponent<Camera>().enabled = false; 
 			} 
 			else 
 			{ 
 				CameraInGlass [PlayerPrefs.GetInt ("MyBus")].enabled = true; 
-				cc = 4; 
+				cameraView = 4; 
 			} 
 			GetComponent<Camera>().enabled = false; 
 		} 
-		else if (cc == 4) 
+		else if (cameraView == 4) 
 		{ 
 			foreach (Camera cam in CameraFront) { cam.enabled = false; } 
 			foreach (Camera cam in CameraInGlass) { cam.enabled = false; } 
 			CameraFront [PlayerPrefs.GetInt ("MyBus")].enabled = true; 
-			cc = 3; 
+			cameraView = 3; 
 			GetComponent<Camera>().enabled = false; 
 		} 
-		else if (cc == 1) 
+		else if (cameraView == 1) 
 		{ 
 			foreach (Camera cam in CameraFront) { cam.enabled = false; } 
 			foreach (Camera cam in CameraInGlass) { cam.enabled = false; } 
-			Jscript.height = 0.4f; 
-			Jscript.distance = 1f; 
-			cc = 0; 
+			carCamera.height = 0.4f; 
+			carCamera.distance = 1f; 
+			cameraView = 0; 
 			GetComponent<Camera>().enabled = true; 
 		} 
-		else if (cc == 3) 
+		else if (cameraView == 3) 
 		{ 
 			foreach (Camera cam in CameraFront) { cam.enabled = false; } 
 			foreach (Camera cam in CameraInGlass) { cam.enabled = false; } 
-			Jscript.height = 0.8f; 
-			Jscript.distance = 2f; 
-			cc = 1; 
+			carCamera.height = 0.8f; 
+			carCamera.distance = 2f; 
+			cameraView = 1; 
 			GetComponent<Camera>().enabled = true; 
 		}
 	}
@@ -444,7 +444,7 @@ public class PlayArea : MonoBehaviour
 		ClickSound ();
 
 		// Puts the two level-select panels back to their start positions, with the second one 1140
-		// units to the right. PLR is reset to 0 to match.
+		// units to the right. panelPage is reset to 0 to match.
 		Panel1.GetComponent<RectTransform>().offsetMin = new Vector2(0,0);
 		Panel1.GetComponent<RectTransform>().offsetMax = new Vector2(0,0);
 		Panel2.GetComponent<RectTransform>().offsetMin = new Vector2(1140,0);
@@ -459,7 +459,7 @@ public class PlayArea : MonoBehaviour
 		setLockTexture ();
 		setStars ();
 		setScore ();
-		PLR = 0;
+		panelPage = 0;
 		// The level select may be opened from the pause menu, where the time scale is 0.
 		Time.timeScale = 1;
 	}
@@ -551,11 +551,11 @@ public class PlayArea : MonoBehaviour
 		// elsewhere.
 		StartCoroutine ("GoTimer");
 		GetComponent<Camera>().enabled = true;
-		Jscript = GetComponent<CarCamera> ();
+		carCamera = GetComponent<CarCamera> ();
 		
-		Jscript.height = 0.4f;
-		Jscript.distance = 1f;
-		cc = 0;
+		carCamera.height = 0.4f;
+		carCamera.distance = 1f;
+		cameraView = 0;
 		foreach (Camera cam in CameraFront) {
 			cam.enabled = false;
 		}
@@ -581,7 +581,7 @@ public class PlayArea : MonoBehaviour
 		life.size = 1f;
 
 		// Clears the crash state so that a hit from the previous run does not carry over.
-		aLife = 0;
+		hits = 0;
 		il = false;
 		wait = true;
 
@@ -1004,17 +1004,17 @@ public class PlayArea : MonoBehaviour
 	public void LeftClick()
 	{
 		ClickSound ();
-		if (PLR == 0) 
+		if (panelPage == 0) 
 		{
 			Panel1.Play ("Panel1Left");
 			Panel2.Play ("Panel2Left");
-			PLR = 1;
+			panelPage = 1;
 		}
 		else
 		{
 			Panel1.Play ("Panel1Right");
 			Panel2.Play ("Panel2Right");
-			PLR = 0;
+			panelPage = 0;
 		}
 		StartCoroutine ("DisableButton");
 	}
@@ -1022,17 +1022,17 @@ public class PlayArea : MonoBehaviour
 	public void RightClick()
 	{
 		ClickSound ();
-		if (PLR == 1)
+		if (panelPage == 1)
 		{
 			Panel2.Play ("Panel2Right");
 			Panel1.Play ("Panel1Right");
-			PLR = 0;
+			panelPage = 0;
 		} 
 		else 
 		{
 			Panel2.Play ("Panel2Left");
 			Panel1.Play ("Panel1Left");
-			PLR = 1;
+			panelPage = 1;
 		}
 		StartCoroutine ("DisableButton");
 	}
