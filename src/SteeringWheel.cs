@@ -43,18 +43,18 @@ public class SteeringWheel : MonoBehaviour
     {
         wheelAngle = Mathf.Clamp(wheelAngle + ((PointerEventData)eventData).delta.x, -maxWheelAngle, maxWheelAngle);
         transform.rotation = Quaternion.Euler(0, 0, -wheelAngle);
-        CarDriver yu = go.GetComponent<CarDriver>();
-        yu.currentsteer = wheelAngle / maxWheelAngle * maxSteer;
-        yu.leftCheck = wheelAngle < 0;
-        yu.rightCheck = wheelAngle > 0;
+        CarDriver driver = go.GetComponent<CarDriver>();
+        driver.currentsteer = wheelAngle / maxWheelAngle * maxSteer;
+        driver.leftCheck = wheelAngle < 0;
+        driver.rightCheck = wheelAngle > 0;
     }
 
     public void pointerUp(BaseEventData eventData)
     {
         wheelAngle = 0;
         transform.rotation = Quaternion.identity;
-        CarDriver yu = go.GetComponent<CarDriver>();
-        yu.leftCheck = false;
-        yu.rightCheck = false;
+        CarDriver driver = go.GetComponent<CarDriver>();
+        driver.leftCheck = false;
+        driver.rightCheck = false;
     }
 }
